@@ -34,10 +34,10 @@ public class speaker : MonoBehaviour
                 while (_keys < _keysLen)
                 {
                     var i = _keys++;
-                    // Acts on touch begin, not release, and calls OnMouseUp directly. On mobile
-                    // one tap toggles once here, but a mouse-emulated release could toggle a
-                    // second time.
-                    if (Input.touches[i].phase == TouchPhase.Began && ((GUITexture)this.GetComponent(typeof(GUITexture))).HitTest(Input.touches[i].position))
+                    // Acts on touch begin, not release, and calls OnMouseUp directly, but only when
+                    // the engine does not emulate the mouse for touches: then the emulated release
+                    // toggles, and one tap toggles once.
+                    if (!Input.simulateMouseWithTouches && Input.touches[i].phase == TouchPhase.Began && ((GUITexture)this.GetComponent(typeof(GUITexture))).HitTest(Input.touches[i].position))
                         OnMouseUp();
                 }
             }
