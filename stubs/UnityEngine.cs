@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -96,15 +97,14 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             bool received = false;
-            foreach (Component component in components.ToArray())
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToArray())
             {
-                var method = component.GetType().GetMethod(methodName, Type.EmptyTypes);
+                var method = script.GetType().GetMethod(methodName, Type.EmptyTypes);
                 if (method == null)
                     continue;
                 received = true;
-                object result = method.Invoke(component, null);
-                if (result is IEnumerator routine)
-                    ((MonoBehaviour)component).StartCoroutine(routine);
+                if (method.Invoke(script, null) is IEnumerator routine)
+                    script.StartCoroutine(routine);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Console.WriteLine("error: SendMessage " + methodName + " has no receiver on " + name);
