@@ -230,11 +230,6 @@ public class menubtns : MonoBehaviour
 
     public bool IsMobile()
     {
-        var _return = Application.platform == RuntimePlatform.IPhonePlayer;
-        if (!_return)
-        {
-            _return = Application.platform == RuntimePlatform.Android;
-        }
-        return _return;
+        return Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
     }
 }
