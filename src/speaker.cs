@@ -27,19 +27,13 @@ public class speaker : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
+            for (int i = 0; i < Input.touchCount; i++)
             {
-                var _items = Input.touches;
-                int _keys = 0;
-                int _keysLen = _items.Length;
-                while (_keys < _keysLen)
-                {
-                    var i = _keys++;
-                    // Acts on touch begin, not release, and calls OnMouseUp directly, but only when
-                    // the engine does not emulate the mouse for touches: then the emulated release
-                    // toggles, and one tap toggles once.
-                    if (!Input.simulateMouseWithTouches && Input.touches[i].phase == TouchPhase.Began && ((GUITexture)this.GetComponent(typeof(GUITexture))).HitTest(Input.touches[i].position))
-                        OnMouseUp();
-                }
+                // Acts on touch begin, not release, and calls OnMouseUp directly, but only when
+                // the engine does not emulate the mouse for touches: then the emulated release
+                // toggles, and one tap toggles once.
+                if (!Input.simulateMouseWithTouches && Input.touches[i].phase == TouchPhase.Began && ((GUITexture)this.GetComponent(typeof(GUITexture))).HitTest(Input.touches[i].position))
+                    OnMouseUp();
             }
         }
     }

@@ -38,24 +38,18 @@ public class tournament_play_back : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
+            for (int i = 0; i < Input.touchCount; i++)
             {
-                var _items = Input.touches;
-                int _keys = 0;
-                int _keysLen = _items.Length;
-                while (_keys < _keysLen)
+                if (Input.touches[i].phase == TouchPhase.Began && level_guitexture.HitTest(Input.touches[i].position))
                 {
-                    var i = _keys++;
-                    if (Input.touches[i].phase == TouchPhase.Began && level_guitexture.HitTest(Input.touches[i].position))
-                    {
-                        level_guitexture.texture = level_tex2d[1];
-                        btn_sound();
-                    }
-                    if (Input.touches[i].phase == TouchPhase.Ended)
-                    {
-                        if (level_guitexture.HitTest(Input.touches[i].position))
-                            StartCoroutine(action_up());
-                        level_guitexture.texture = level_tex2d[0];
-                    }
+                    level_guitexture.texture = level_tex2d[1];
+                    btn_sound();
+                }
+                if (Input.touches[i].phase == TouchPhase.Ended)
+                {
+                    if (level_guitexture.HitTest(Input.touches[i].position))
+                        StartCoroutine(action_up());
+                    level_guitexture.texture = level_tex2d[0];
                 }
             }
         }
