@@ -25,8 +25,7 @@ public class matchwith : MonoBehaviour
     public virtual void oponect_team_selection()
     {
         p_flage_no = PlayerPrefs.GetInt("player_tournament");
-        int status = default(int);
-        status = PlayerPrefs.GetInt("status_tounament");
+        int status = PlayerPrefs.GetInt("status_tounament");
         PlayerPrefs.SetInt("playerteam", p_flage_no);
         // Status 0..3 picks the group 1, group 2, semifinal or final opponent. Any other value
         // keeps op_flage_no from before and makes match_status[status] go out of range when

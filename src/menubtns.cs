@@ -53,12 +53,8 @@ public class menubtns : MonoBehaviour
         swipe_sound();
         // Picks two different values in 0..4 (the upper bound is exclusive). The loop rerolls
         // until they differ, e.g. one=3, two=3 leads to a reroll. Neither value is used afterward.
-        int one;
-        one = 0;
-        int two;
-        two = 0;
-        one = Random.Range(0, 5);
-        two = Random.Range(0, 5);
+        int one = Random.Range(0, 5);
+        int two = Random.Range(0, 5);
         while (two == one)
         {
             two = Random.Range(0, 5);
