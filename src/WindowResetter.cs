@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class WindowResetter : MonoBehaviour
 {
-    public WindowResetter()
-    {
-    }
-
     /// <summary>
     /// Clears the menu's child-window flag after 0.5 s, so a tap that closed a window cannot also
     /// hit a menu button beneath it.

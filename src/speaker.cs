@@ -7,10 +7,6 @@ public class speaker : MonoBehaviour
     public Texture2D[] level_tex2d;
     public AudioClip click_BtnSound;
 
-    public speaker()
-    {
-    }
-
     /// <summary>
     /// Texture 0 means sound on. Only the exact string "y" counts as on, so a missing "Sound" key
     /// shows the off state.

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class tournament_status : MonoBehaviour
 {
-    public tournament_status()
-    {
-    }
-
     public virtual void Start()
     {
     }
