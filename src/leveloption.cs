@@ -89,15 +89,15 @@ public class levelcompleted : MonoBehaviour
     {
         switch (BtnType)
         {
-            case (Btn.Mainmenu):
+            case Btn.Mainmenu:
                 Application.LoadLevel(0);
                 Time.timeScale = 1;
                 break;
-            case (Btn.Next_half):
+            case Btn.Next_half:
                 Time.timeScale = 1;
                 Application.LoadLevel(1);
                 break;
-            case (Btn.Replay):
+            case Btn.Replay:
                 Application.LoadLevel(1);
                 Time.timeScale = 1;
                 break;
