@@ -147,8 +147,7 @@ public class menubtns : MonoBehaviour
                     // Wait to match the selector animation length before hiding the menu.
                     yield return new WaitForSeconds(1.4f);
 
-                    // Hides the whole main menu root. Setting a later mode makes the match
-                    // non-tournament (0).
+                    // Hides the whole main menu root, and marks the match as not a tournament (0).
                     GameObject.Find("GameObject").active = false;
                     PlayerPrefs.SetInt("is_tounament_match", 0);
                     is_child_window_show = true;
